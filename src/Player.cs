@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Player : MonoBehaviour
+{
+	public static int lifeValue = 100;
+}
