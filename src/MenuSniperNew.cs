@@ -22,11 +22,11 @@ public class MenuSniperNew : MonoBehaviour
 		Messenger<string>.AddListener("MenuBtnResponse", MenuBtnResponse);
 		Messenger.AddListener("ShowMenu", ShowMenu);
 		
-		foreach(GameObject govj in guiObjs)
+		foreach(GameObject guiObj in guiObjs)
 		{
 			// Every listed GUI root is hidden before the menu is shown, so only the menu is
 			// visible at start.
-			govj.SetActiveRecursively(false);
+			guiObj.SetActiveRecursively(false);
 		}
 		menuObj.SetActiveRecursively(true);
 
