@@ -1,4 +1,4 @@
-// The start: does the engine's part for the game's scripts. It builds the scene as the editor would,
+// The example: does the engine's part for the game's scripts. It builds the scene as the editor would,
 // runs the frame loop and takes one typed command a line (see README.md).
 using System;
 using System.Globalization;

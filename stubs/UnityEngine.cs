@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (namespace UnityEngine), which is not here and is not rebuilt: only the
-// members that the game's scripts and the start call, and Engine, the frame loop that the host runs.
+// members that the game's scripts and the example call, and Engine, the frame loop that the host runs.
 // The clock is simulated; what has no engine or device here (sound) prints one line instead.
 using System;
 using System.Collections.Generic;

@@ -6,13 +6,13 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test builds the start's scene afresh and drives it as the start does.
-public class JobTests
+// Each test builds the example's scene afresh and drives it as the example does.
+public class SceneTests
 {
 	readonly StringWriter output = new StringWriter();
 	readonly GameObject ui;
 
-	public JobTests()
+	public SceneTests()
 	{
 		Engine.Reset();
 		MessengerInternal.eventTable.Clear();
